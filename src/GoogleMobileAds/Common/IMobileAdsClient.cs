@@ -1,0 +1,15 @@
+/*
+ * Client contract for initializing mobile ads with an app ID.
+ */
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    public interface IMobileAdsClient
+    {
+        // MobileAds Client
+
+        void Initialize(string appId);
+    }
+}
