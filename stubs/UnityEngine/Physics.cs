@@ -1,0 +1,126 @@
+// Stand-in for Unity's physics, plainly: box colliders along the world axes, trigger and
+// collision messages where two colliders begin or end to overlap, and Rigidbody velocity, drag
+// and force. Bodies pass through each other; there is no collision response.
+using System.Collections.Generic;
+using System.Linq;
+using Stubs;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool isTrigger;
+        public bool enabled = true;
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t; t = t.parent)
+                    if (t.GetComponent<Rigidbody>() is Rigidbody rb) return rb;
+                return null;
+            }
+        }
+
+        internal bool Overlaps(Collider o)
+        {
+            Vector3 a = transform.position + center, b = o.transform.position + o.center;
+            Vector3 sa = Scaled(), sb = o.Scaled();
+            return System.Math.Abs(a.x - b.x) * 2 < sa.x + sb.x && System.Math.Abs(a.y - b.y) * 2 < sa.y + sb.y && System.Math.Abs(a.z - b.z) * 2 < sa.z + sb.z;
+        }
+        Vector3 Scaled() { Vector3 s = transform.lossyScale; return new Vector3(size.x * s.x, size.y * s.y, size.z * s.z); }
+    }
+
+    public class BoxCollider : Collider { }
+    public class MeshCollider : Collider { }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public float mass = 1f, drag;
+        public bool isKinematic;
+        // Unity's default force mode: the velocity changes by force x step / mass.
+        public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity = velocity + force * (Time.deltaTime / mass);
+        public void AddForce(Vector3 force) => AddForceAtPosition(force, transform.position);
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point;
+    }
+
+    public class Collision
+    {
+        public Collider collider;
+        public GameObject gameObject;
+        public ContactPoint[] contacts;
+        public Transform transform => gameObject.transform;
+        public Rigidbody rigidbody => collider.attachedRigidbody;
+    }
+
+    public static class Physics
+    {
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        internal static void Step(float dt)
+        {
+            var objects = Engine.AllActive().ToList();
+            foreach (Rigidbody rb in objects.SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+            {
+                if (rb.isKinematic) continue;
+                rb.transform.position = rb.transform.position + rb.velocity * dt;
+                rb.velocity = rb.velocity * System.Math.Max(0f, 1f - rb.drag * dt);
+            }
+            var colliders = objects.SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+            var bodies = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider a = colliders[i], b = colliders[j];
+                    Rigidbody ra = bodies[a], rb = bodies[b];
+                    if ((ra == null && rb == null) || ra == rb || !a.Overlaps(b)) continue;
+                    now.Add((a, b));
+                    if (!touching.Contains((a, b))) Begin(a, ra, b, rb);
+                }
+            foreach (var (a, b) in touching)
+                if (!now.Contains((a, b)) && a && b && !a.isTrigger && !b.isTrigger)
+                {
+                    Send(a, bodies.GetValueOrDefault(a), "OnCollisionExit", Hit(b, a));
+                    Send(b, bodies.GetValueOrDefault(b), "OnCollisionExit", Hit(a, b));
+                }
+            touching = now;
+        }
+
+        static void Begin(Collider a, Rigidbody ra, Collider b, Rigidbody rb)
+        {
+            if (a.isTrigger || b.isTrigger)
+            {
+                Send(a, ra, "OnTriggerEnter", b);
+                Send(b, rb, "OnTriggerEnter", a);
+            }
+            else
+            {
+                Send(a, ra, "OnCollisionEnter", Hit(b, a));
+                Send(b, rb, "OnCollisionEnter", Hit(a, b));
+            }
+        }
+
+        // What the collider's object is told about the other one.
+        static Collision Hit(Collider other, Collider self)
+        {
+            Rigidbody body = other.attachedRigidbody;
+            Vector3 mid = (other.transform.position + self.transform.position) * 0.5f;
+            return new Collision { collider = other, gameObject = body ? body.gameObject : other.gameObject, contacts = new[] { new ContactPoint { point = mid } } };
+        }
+
+        static void Send(Collider c, Rigidbody body, string message, object arg)
+        {
+            if (!c) return;
+            c.gameObject.SendMessage(message, arg);
+            if (body && body.gameObject != c.gameObject) body.gameObject.SendMessage(message, arg);
+        }
+    }
+}
