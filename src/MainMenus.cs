@@ -404,6 +404,11 @@ public class MainMenus : MonoBehaviour {
 	
 	public void loadCarPaints() {
 		for (int i = 0 ; i < carPaints.Length ; i++) {
+			carPaints[i] = PlayerPrefs.GetInt("car" + i.ToString() + "paint", -1);
+			if (carPaints[i] != -1) {
+				carModels[i].GetComponent<CarUpgradeData>().BodyMaterial.color = carPaintColors[carPaints[i]];
+				carModels[i].GetComponent<CarUpgradeData>().BodyMaterial.SetColor("_DiffuseColor", carPaintColors[carPaints[i]]);
+			}
 		}
 	}
 	

@@ -10,8 +10,13 @@ using Xunit;
 
 public abstract class WorldTest : IDisposable
 {
+    readonly TextWriter console = Console.Out;
+    // What the game and the stand-ins print.
+    protected readonly StringWriter Out = new StringWriter();
+
     protected WorldTest()
     {
+        Console.SetOut(Out);
         Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Engine.Reset();
         UnityEngine.Random.InitState(1);
@@ -19,8 +24,16 @@ public abstract class WorldTest : IDisposable
 
     public void Dispose()
     {
+        Console.SetOut(console);
         if (Directory.Exists(Engine.DataPath)) Directory.Delete(Engine.DataPath, true);
     }
+
+    protected static void Play(params string[] commands)
+    {
+        foreach (string c in commands) Host.Run(c);
+    }
+
+    protected static GameObject Find(string name) => GameObject.Find(name);
 
     // An object with that component, built while inactive as a scene would build it.
     protected static T Make<T>(string name, Transform parent = null) where T : Component, new()

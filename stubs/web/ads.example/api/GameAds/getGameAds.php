@@ -1,0 +1,1 @@
+[{"image":"https://ads.example/images/promo.png","pkg":"com.example.zombiesurvival.freeactiongames"}]
