@@ -63,14 +63,14 @@ namespace Stubs
             Time.Advance(Step);
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started)) { b.started = true; Call(b, "Start", null); }
             Physics.Step(Time.deltaTime);
-            foreach (MonoBehaviour b in Behaviours()) Call(b, "Update", null);
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "Update", null);
             foreach (Pending p in invokes.Where(p => p.at <= Time.time).ToList())
             {
                 invokes.Remove(p);
                 if (p.owner) Call(p.owner, p.method, null);
             }
             foreach (Coroutine c in coroutines.ToList()) Resume(c);
-            foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate", null);
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "LateUpdate", null);
             Input.EndFrame();
             foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
             pendingDestroy.Clear();
@@ -153,7 +153,7 @@ namespace Stubs
             if (m == null) return;
             try
             {
-                object[] converted = args == null ? null : m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray();
+                object[] converted = args == null ? null : m.GetParameters().Select((p, i) => p.ParameterType.IsInstanceOfType(args[i]) ? args[i] : Convert.ChangeType(args[i], p.ParameterType)).ToArray();
                 object result = m.Invoke(b, converted);
                 if (result is IEnumerator routine && name == "Start") Start(b, routine);
             }

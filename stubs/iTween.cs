@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
     Hashtable args;
     Vector3 from, to;
     float time, elapsed;
-    bool started, backward;
+    bool begun, backward;
 
     public static Hashtable Hash(params object[] pairs)
     {
@@ -43,7 +43,7 @@ public class iTween : MonoBehaviour
 
     void Begin()
     {
-        started = true;
+        begun = true;
         if (kind == "value")
         {
             from = new Vector3(Number("from", 0), 0, 0);
@@ -57,7 +57,7 @@ public class iTween : MonoBehaviour
     void Update()
     {
         if (destroyed) return;
-        if (!started) Begin();
+        if (!begun) Begin();
         elapsed += Option("ignoretimescale", false) ? Time.unscaledDeltaTime : Time.deltaTime;
         float t = time <= 0 ? 1 : Mathf.Clamp01(elapsed / time);
         Apply(Ease(backward ? 1 - t : t));

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics, plainly: box colliders along the world axes, trigger and
 // collision messages where two colliders begin or end to overlap, and Rigidbody velocity, drag
 // and force. Bodies pass through each other; there is no collision response.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Stubs;
@@ -24,13 +25,12 @@ namespace UnityEngine
             }
         }
 
-        internal bool Overlaps(Collider o)
+        // The box's centre and half size in world space, along the world axes.
+        internal (Vector3 at, Vector3 half) Box()
         {
-            Vector3 a = transform.position + center, b = o.transform.position + o.center;
-            Vector3 sa = Scaled(), sb = o.Scaled();
-            return System.Math.Abs(a.x - b.x) * 2 < sa.x + sb.x && System.Math.Abs(a.y - b.y) * 2 < sa.y + sb.y && System.Math.Abs(a.z - b.z) * 2 < sa.z + sb.z;
+            Vector3 s = transform.lossyScale;
+            return (transform.position + center, new Vector3(size.x * s.x, size.y * s.y, size.z * s.z) * 0.5f);
         }
-        Vector3 Scaled() { Vector3 s = transform.lossyScale; return new Vector3(size.x * s.x, size.y * s.y, size.z * s.z); }
     }
 
     public class BoxCollider : Collider { }
@@ -75,16 +75,20 @@ namespace UnityEngine
             }
             var colliders = objects.SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
             var bodies = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+            var boxes = colliders.Select(c => c.Box()).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            {
+                if (bodies[colliders[i]] == null) continue;
+                for (int j = 0; j < colliders.Count; j++)
                 {
-                    Collider a = colliders[i], b = colliders[j];
+                    Collider a = colliders[Math.Min(i, j)], b = colliders[Math.Max(i, j)];
                     Rigidbody ra = bodies[a], rb = bodies[b];
-                    if ((ra == null && rb == null) || ra == rb || !a.Overlaps(b)) continue;
+                    if (i == j || (j < i && bodies[colliders[j]] != null) || ra == rb || !Overlap(boxes[i], boxes[j])) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) Begin(a, ra, b, rb);
                 }
+            }
             foreach (var (a, b) in touching)
                 if (!now.Contains((a, b)) && a && b && !a.isTrigger && !b.isTrigger)
                 {
@@ -93,6 +97,9 @@ namespace UnityEngine
                 }
             touching = now;
         }
+
+        static bool Overlap((Vector3 at, Vector3 half) a, (Vector3 at, Vector3 half) b) =>
+            Math.Abs(a.at.x - b.at.x) < a.half.x + b.half.x && Math.Abs(a.at.y - b.at.y) < a.half.y + b.half.y && Math.Abs(a.at.z - b.at.z) < a.half.z + b.half.z;
 
         static void Begin(Collider a, Rigidbody ra, Collider b, Rigidbody rb)
         {
