@@ -16,7 +16,7 @@ public static class Host
         Engine.Reset();
         Assets.Make();
         Engine.RegisterScene(0, "MainMenu", MainMenuScene.Build);
-        Engine.RegisterScene(1, "GamePlay", () => Console.WriteLine("GamePlay: scene 1 is not built yet"));
+        Engine.RegisterScene(1, "GamePlay", GamePlayScene.Build);
         Engine.LoadNow(0);
         Engine.Frame();
     }

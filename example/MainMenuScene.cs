@@ -13,7 +13,7 @@ static class MainMenuScene
     // Two stages a season: mode, track, time limit, opponents, drift target, Verses car.
     static readonly (string mode, int track, float time, int opponents, int drift, int verses)[] Stages =
     {
-        ("Classic", 0, 0, 4, 0, 0), ("Verses", 1, 0, 1, 0, 2), ("Elemination", 2, 0, 4, 0, 0), ("Pursuit", 3, 60, 1, 0, 0),
+        ("Classic", 0, 0, 4, 0, 0), ("Verses", 1, 0, 1, 0, 2), ("Elemination", 2, 0, 4, 0, 0), ("Pursuit", 3, 90, 1, 0, 0),
         ("Drift", 4, 40, 0, 1500, 0), ("Classic", 5, 0, 4, 0, 0), ("Pursuit", 6, 45, 1, 0, 0), ("Drift", 7, 30, 0, 2500, 0),
     };
 

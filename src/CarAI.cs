@@ -24,11 +24,7 @@ public class CarAI : MonoBehaviour
     void Update()
     {
         if (!canControl)
-        {
-            currentSpeed = 0f;
-            body.velocity = Vector3.zero;
             return;
-        }
         currentSpeed = Mathf.Min(currentSpeed + maxTorque / 100f * Time.deltaTime, topSpeed);
         body.velocity = transform.forward * (currentSpeed / 3.6f);
     }

@@ -286,7 +286,9 @@ public class GamePlayManager : MonoBehaviour
 				float miliseconds = gameTime - (int)gameTime;            // calculating the miliseconds from the gametime
 
 				gameTimeText.text = minutes.ToString () + ":" + seconds.ToString () + ":" + (miliseconds * 100).ToString ("00"); // updating the game time UI text with the acquired gameTime
+			}
 
+			if (_GameMode == "Classic" || _GameMode == "Elemination") {
 				// Ranking only starts once the first AI car has reached a waypoint. Until then the
 				// spawn positions stand.
 				if (AIControlledPlayers [0].gotWayPoint == true) {                // if the AI player has got the waypoint we do the math for caluclation of the position
@@ -295,7 +297,7 @@ public class GamePlayManager : MonoBehaviour
 
 					for (int i = 0; i < dist.Length; i++) {
 						// Slots 0 to 3 hold the AI cars and slot 4 holds the player. This layout
-						// relies on exactly four AI cars, which is what Classic creates.
+						// relies on exactly four AI cars, which is what Classic and Elemination create.
 						if (i != 4) {
 							dist [i] = AIControlledPlayers [i].distanceTravelled;  // In loop we assign all the distance travlled by the AI racers into the container
 						} else {
@@ -304,14 +306,14 @@ public class GamePlayManager : MonoBehaviour
 					}
 
 					for (int i = 0; i < dist.Length; i++) {
-						// Each pass takes the index of the largest remaining distance and zeroes
-						// it, so the order of temp is the race order. For example, dist {5, 9, 3,
+						// Each pass takes the index of the largest remaining distance and sets it
+						// to -1, so the order of temp is the race order. For example, dist {5, 9, 3,
 						// 8, 7} gives temp {1, 3, 4, 0, 2}. When two distances are equal, IndexOf
 						// returns the lower index, so that racer is ranked ahead.
 						temp [i] = System.Array.IndexOf (dist, Mathf.Max (dist));     // finding the largest distance travelled value from the array using IndexOf
-						// Zeroing the picked entry stops it from being chosen again. Distances at
-						// or below zero never rank above a racer that has moved forward.
-						dist [temp [i]] = 0;                                          // the distance array assigned to a particular position where the value was found will be set to 0
+						// -1 lies below every distance, so a picked entry is not chosen again,
+						// even when a racer that has not moved yet still stands at 0.
+						dist [temp [i]] = -1;                                         // the distance array assigned to a particular position where the value was found will be set to -1
 
 						assignPosition (temp [i], i);              // then using the assignPosition method we update the position of the AI/player
 					}
@@ -335,16 +337,16 @@ public class GamePlayManager : MonoBehaviour
 					float PlayerMax = ControlPlayer.GetComponent<playerSetupControlls> ().distanceTravelled; // getting the player position from the distanceTravelled method
 
 					if (PlayerMax > AIMax) {                             // if the player distance travelled is greater than the AI racer
-						AIControlledPlayers [0].carPosition = 2;         // we assign the AI the second position
-						AIControlledPlayers [0].changePosition (2);      // updating the position in the distanceTravelled method also
-						playerGamePosition = 1;                          // assigning the player the 1st position
+						AIControlledPlayers [0].carPosition = 1;         // we assign the AI the second position
+						AIControlledPlayers [0].changePosition (1);      // updating the position in the distanceTravelled method also
+						playerGamePosition = 0;                          // assigning the player the 1st position
 						// A tie in distance falls to the else branch, so the AI car is ranked
 						// first.
 						gamePlayPlayerPositionText.text = "POS: " + (1).ToString () + "/2"; // updating the UIText position with the player position and racer count
 					} else {
-						AIControlledPlayers [0].carPosition = 1;          // same process takes place when the AI is in the first position and player is on the 2nd
-						AIControlledPlayers [0].changePosition (1);        
-						playerGamePosition = 2;
+						AIControlledPlayers [0].carPosition = 0;          // same process takes place when the AI is in the first position and player is on the 2nd
+						AIControlledPlayers [0].changePosition (0);        
+						playerGamePosition = 1;
 						gamePlayPlayerPositionText.text = "POS: " + (2).ToString () + "/2";
 					}
 
@@ -677,8 +679,8 @@ public class GamePlayManager : MonoBehaviour
 			playerIconImage.sprite = playerIconSprites [PlayerPrefs.GetInt ("playerIconID", 0)];                 // showing the player UI im age using the player icon sprites
 			_gameScoring.PlayerIcon.sprite = playerIconSprites [PlayerPrefs.GetInt ("playerIconID", 0)];         // showing the game over icon on the In GameScoring method UI Image object
 
-			playerNameText.text = PlayerPrefs.GetString ("PlayerName", "You");                                   // showing the player name
-			_gameScoring.PlayerName.text = PlayerPrefs.GetString ("PlayerName", "You");                          // showing th eplayer name in the in game scoring class objext
+			playerNameText.text = PlayerPrefs.GetString ("playerName", "You");                                   // showing the player name
+			_gameScoring.PlayerName.text = PlayerPrefs.GetString ("playerName", "You");                          // showing th eplayer name in the in game scoring class objext
 
 			// If no balance has been stored yet, the player starts with 300 cash.
 			int cash = PlayerPrefs.GetInt ("cash", 300);                                                        // showing the cash earns and setting the cash to the player prefs
@@ -824,7 +826,7 @@ public class GamePlayManager : MonoBehaviour
 				if (AIControlledPlayers [0].carPower < 1f) {                                     // if the carPower goes to 0 the racer has been stopped by the player
 					PursuitRaceStatus.text = "Racer Stopped!";
 
-					if (PlayerPrefs.GetInt ("Level"+selectedTrack.ToString () + "Stars", 0) < 2)
+					if (PlayerPrefs.GetInt ("Level"+selectedTrack.ToString () + "Stars", 0) < 5)
 						PlayerPrefs.SetInt ("Level"+selectedTrack.ToString () + "Stars", 5);
 					setGameOverStars (5);
 					PlayerPrefs.SetInt ("cash", cash + 500 + _gameScoring.StuntsCash);
@@ -868,8 +870,9 @@ public class GamePlayManager : MonoBehaviour
 					CashAward.text = (700 + _gameScoring.StuntsCash).ToString ();
 					_gameScoring.CashReward.text = (700 + _gameScoring.StuntsCash).ToString ();
 					PlayerPrefs.SetInt ("totalCashEarned", totalCash + 700 + _gameScoring.StuntsCash);
-				} else if (PlayerPrefs.GetInt ("Level"+selectedTrack.ToString () + "Stars", 0) < 2) {
-					PlayerPrefs.SetInt ("Level"+selectedTrack.ToString () + "Stars", 2);
+				} else {
+					if (PlayerPrefs.GetInt ("Level"+selectedTrack.ToString () + "Stars", 0) < 2)
+						PlayerPrefs.SetInt ("Level"+selectedTrack.ToString () + "Stars", 2);
 					setGameOverStars (2);
 					PlayerPrefs.SetInt ("cash", cash + 200 + _gameScoring.StuntsCash);
 					CashAward.text = (200 + _gameScoring.StuntsCash).ToString ();

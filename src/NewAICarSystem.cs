@@ -14,8 +14,8 @@ public class NewAICarSystem : MonoBehaviour {
     // Update is called once per frame
     void Update() {
             // Waypoints are the children in order. The next target is set once the agent is within
-            // 5 units, and the final child is never set as a destination.
-            if (targetIndex < Waypoints.childCount - 1 && Agent.remainingDistance < 5f) {
+            // 5 units.
+            if (targetIndex < Waypoints.childCount && Agent.remainingDistance < 5f) {
                 Agent.SetDestination(Waypoints.GetChild(targetIndex).position);
                 targetIndex++;
                 print(targetIndex);

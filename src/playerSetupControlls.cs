@@ -116,7 +116,7 @@ public class playerSetupControlls : MonoBehaviour
 				StopNitroBoost();
 			}
 		} else if(_uiButtons.NOSButton.input == 0f){
-			if(isNitroActive){
+			if(isNitroActive && !Input.GetKey(KeyCode.LeftShift)){
 				StopNitroBoost();
 			}
 		}
