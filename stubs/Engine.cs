@@ -15,7 +15,7 @@ namespace Stubs
 {
     public static class Engine
     {
-        public class Pending { public MonoBehaviour owner; public string method; public float at; }
+        internal class Pending { public MonoBehaviour owner; public string method; public float at; }
 
         // Settings; environment variables give the defaults.
         public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Environment.CurrentDirectory, "data");
@@ -112,7 +112,7 @@ namespace Stubs
             foreach (Transform t in go.transform.children) Collect(t.gameObject, list);
         }
 
-        public static List<MonoBehaviour> Behaviours() =>
+        static List<MonoBehaviour> Behaviours() =>
             AllActive().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled && !b.destroyed).ToList();
 
         // Awake, then OnEnable, for each behaviour of an object that has become active in the
@@ -139,7 +139,7 @@ namespace Stubs
 
         // Calls a script's message by name, as Unity does; an exception is printed as Unity's
         // console prints it and the frame goes on.
-        public static void Call(MonoBehaviour b, string name, object[] args)
+        internal static void Call(MonoBehaviour b, string name, object[] args)
         {
             int n = args?.Length ?? 0;
             var key = (b.GetType(), name, n);

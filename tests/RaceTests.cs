@@ -22,6 +22,13 @@ public class RaceTests : WorldTest
     static InGameScoring Scoring => Object.FindObjectOfType<InGameScoring>();
     static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
+    // The results show the place, and pay 500 for first down to 100 for fifth, with the stunts.
+    static void AssertPaidFor(GamePlayManager gm, int place)
+    {
+        Assert.Equal("Position" + place, gm.playerPositionImage.sprite.name);
+        Assert.Equal((600 - 100 * place + Scoring.StuntsCash).ToString(), Text("CashAward"));
+    }
+
     // Holds the keys, as a player holds them together, until done or the race is over.
     static void DriveUntil(GamePlayManager gm, System.Func<bool> done, params KeyCode[] keys)
     {
@@ -68,7 +75,7 @@ public class RaceTests : WorldTest
         Assert.Equal("You", Text("RacerName4"));
         int place = int.Parse(gm.playerPositionImage.sprite.name.Substring("Position".Length));
         Assert.True(place > 2);
-        Assert.Equal((600 - 100 * place + Scoring.StuntsCash).ToString(), Text("CashAward"));
+        AssertPaidFor(gm, place);
         Assert.Equal(5, PlayerPrefs.GetInt("Level0Stars"));
         Assert.Equal(0, PlayerPrefs.GetInt("racesWon"));
         Assert.Equal(Color.white, gm.playerStars[5 - place].color);
@@ -84,8 +91,7 @@ public class RaceTests : WorldTest
         Assert.Equal("POS: 2/2", Text("Position"));
         DriveUntil(gm, () => false, KeyCode.UpArrow, KeyCode.LeftShift);
         int place = Text("Position")[5] - '0';
-        Assert.Equal("Position" + place, gm.playerPositionImage.sprite.name);
-        Assert.Equal((600 - 100 * place + Scoring.StuntsCash).ToString(), Text("CashAward"));
+        AssertPaidFor(gm, place);
         Assert.Equal(6 - place, PlayerPrefs.GetInt("Level1Stars"));
     }
 
@@ -106,8 +112,7 @@ public class RaceTests : WorldTest
         Assert.True(gm.isGamePlay);
         DriveUntil(gm, () => false);
         Assert.InRange(Time.time, 70, 71);
-        Assert.Equal("Position1", gm.playerPositionImage.sprite.name);
-        Assert.Equal((500 + Scoring.StuntsCash).ToString(), Text("CashAward"));
+        AssertPaidFor(gm, 1);
         Assert.Equal(1, PlayerPrefs.GetInt("racesWon"));
     }
 
@@ -121,8 +126,7 @@ public class RaceTests : WorldTest
         Play("wait 1");
         Assert.False(gm.isGamePlay);
         Assert.Equal("Eliminated!", Text("EliminatedTitle"));
-        Assert.Equal("Position5", gm.playerPositionImage.sprite.name);
-        Assert.Equal((100 + Scoring.StuntsCash).ToString(), Text("CashAward"));
+        AssertPaidFor(gm, 5);
         Assert.Equal(1, PlayerPrefs.GetInt("Level2Stars"));
     }
 

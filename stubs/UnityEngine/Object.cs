@@ -55,8 +55,7 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (obj) Engine.pendingDestroy.Add(obj);
         }
@@ -203,7 +202,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindWithTag(string tag) => Engine.AllActive().FirstOrDefault(g => g.tag == tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject Find(string name) => Engine.AllActive().FirstOrDefault(g => g.name == name);
     }
 
@@ -234,7 +232,6 @@ namespace UnityEngine
                     Engine.Call(b, value ? "OnEnable" : "OnDisable", null);
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -244,7 +241,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time });
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
         public static void print(object message) => Debug.Log(message);
     }
@@ -256,7 +252,7 @@ namespace UnityEngine
         internal float resumeAt;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
@@ -275,7 +271,6 @@ namespace UnityEngine
             set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 lossyScale
         {
@@ -291,7 +286,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => parentT is null ? Engine.roots.IndexOf(gameObject) : parentT.children.IndexOf(this);
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -40,10 +40,8 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float mass = 1f, drag;
-        public bool isKinematic;
         // Unity's default force mode: the velocity changes by force x step / mass.
         public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity = velocity + force * (Time.deltaTime / mass);
-        public void AddForce(Vector3 force) => AddForceAtPosition(force, transform.position);
     }
 
     public struct ContactPoint
@@ -57,7 +55,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public ContactPoint[] contacts;
         public Transform transform => gameObject.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics
@@ -69,7 +66,6 @@ namespace UnityEngine
             var objects = Engine.AllActive().ToList();
             foreach (Rigidbody rb in objects.SelectMany(g => g.components).OfType<Rigidbody>().ToList())
             {
-                if (rb.isKinematic) continue;
                 rb.transform.position = rb.transform.position + rb.velocity * dt;
                 rb.velocity = rb.velocity * System.Math.Max(0f, 1f - rb.drag * dt);
             }

@@ -26,7 +26,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material sharedMaterial;
         bool ownMaterial;
         // The renderer gets its own copy of its material on first use, as in Unity.

@@ -15,15 +15,13 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale = 1f;
-        public static int frameCount { get; private set; }
-        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; }
         internal static void Advance(float step)
         {
             unscaledDeltaTime = step;
             unscaledTime += step;
             deltaTime = step * timeScale;
             time += deltaTime;
-            frameCount++;
         }
     }
 
@@ -32,14 +30,13 @@ namespace UnityEngine
     // Keys that the host holds and releases.
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) => held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
+        public static void Press(KeyCode key) => held.Add(key);
         public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
-        internal static void EndFrame() { down.Clear(); up.Clear(); }
-        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); }
+        internal static void EndFrame() => up.Clear();
+        internal static void Reset() { held.Clear(); up.Clear(); }
     }
 
     // Kept in PlayerPrefs.json in the data folder, written on every change.
@@ -67,7 +64,6 @@ namespace UnityEngine
             values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
-        public static bool HasKey(string key) => values.ContainsKey(key);
     }
 
     public static class Application

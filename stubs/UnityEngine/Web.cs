@@ -115,31 +115,23 @@ namespace UnityEngine.Networking
         public string text => data == null ? "" : System.Text.Encoding.UTF8.GetString(data);
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         public string url { get; }
-        public string error { get; private set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
-        readonly Dictionary<string, string> headers = new Dictionary<string, string>();
 
         UnityWebRequest(string url) { this.url = url; }
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
-        public void SetRequestHeader(string name, string value) => headers[name] = value;
-        public string GetRequestHeader(string name) => headers.TryGetValue(name, out string v) ? v : null;
+        // A file behind the web root has no use for headers.
+        public void SetRequestHeader(string name, string value) { }
 
-        public UnityWebRequestAsyncOperation SendWebRequest()
+        public UnityWebRequestAsyncOperation Send()
         {
-            downloadHandler.data = Web.Fetch(url, out string e);
-            error = e;
-            return new UnityWebRequestAsyncOperation { webRequest = this, isDone = true };
+            downloadHandler.data = Web.Fetch(url, out _);
+            return new UnityWebRequestAsyncOperation { isDone = true };
         }
-        public UnityWebRequestAsyncOperation Send() => SendWebRequest();
-        public void Dispose() { }
     }
 }
 
