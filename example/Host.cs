@@ -30,6 +30,12 @@ public static class Host
     static bool Visible(Button b) => b && b.enabled && (!(b.GetComponent<Graphic>() is Graphic g) || g.enabled);
     static Button VisibleButton(string name) => Named<Button>(name) is Button b && Visible(b) ? b : null;
 
+    // As Unity's event system does, an exception thrown by a UI handler is printed and play goes on.
+    static void Handle(Action handler)
+    {
+        try { handler(); } catch (Exception e) { Engine.Report(e); }
+    }
+
     public static void Run(string line)
     {
         string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -40,16 +46,16 @@ public static class Host
                 Button b = VisibleButton(w[1]);
                 if (b == null) Console.WriteLine("no visible button " + w[1]);
                 else if (!b.interactable) Console.WriteLine(w[1] + " is not interactable");
-                else b.onClick.Invoke();
+                else Handle(() => b.onClick.Invoke());
                 Engine.Frame();
                 break;
             case "hold":
                 GameObject held = Engine.AllActive().FirstOrDefault(g => g.name == w[1]);
                 if (held == null) { Console.WriteLine("no " + w[1]); break; }
                 var data = new PointerEventData(EventSystem.current);
-                foreach (var h in held.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+                foreach (var h in held.GetComponents<IPointerDownHandler>()) Handle(() => h.OnPointerDown(data));
                 Engine.Play(Seconds(w[2]));
-                foreach (var h in held.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+                foreach (var h in held.GetComponents<IPointerUpHandler>()) Handle(() => h.OnPointerUp(data));
                 Engine.Frame();
                 break;
             case "key":

@@ -88,7 +88,7 @@ public class MainMenus : MonoBehaviour {
     /// </summary>
     void Awake() {
 		loadValues();
-		currentScreen = "MainMenu";
+		currentScreen = "Main";
 		continueToLevelSelection();
 		MusicAudioSource.volume = PlayerPrefs.GetFloat("MusicVolume", 1);
 
@@ -121,8 +121,8 @@ public class MainMenus : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Escape goes back one level; on "Main" it opens the quit popup. Screens not listed, such as
-	/// "MainMenu" set in Awake, ignore Escape.
+	/// Escape goes back one level; on "Main" it opens the quit popup. Screens not listed ignore
+	/// Escape.
 	/// </summary>
 	void Update() {
 		if (Input.GetKeyUp(KeyCode.Escape)) {

@@ -15,7 +15,7 @@ namespace Stubs
 {
     public static class Engine
     {
-        internal class Pending { public MonoBehaviour owner; public string method; public float at; }
+        internal class Pending { public MonoBehaviour owner; public string method; public Action act; public float at; }
 
         // Settings; environment variables give the defaults.
         public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Environment.CurrentDirectory, "data");
@@ -39,6 +39,9 @@ namespace Stubs
             sceneToLoad = null; activeScene = -1; QuitRequested = false;
             Time.Reset(); Input.Reset(); PlayerPrefs.Load(); AudioListener.volume = 1;
         }
+
+        // Runs the stand-ins' own work that many seconds of game time from now.
+        internal static void After(float seconds, Action act) => invokes.Add(new Pending { act = act, at = Time.time + seconds });
 
         public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
         internal static string SceneName(int index) => scenes.TryGetValue(index, out var s) ? s.name : "";
@@ -67,7 +70,8 @@ namespace Stubs
             foreach (Pending p in invokes.Where(p => p.at <= Time.time).ToList())
             {
                 invokes.Remove(p);
-                if (p.owner) Call(p.owner, p.method, null);
+                if (p.act != null) p.act();
+                else if (p.owner) Call(p.owner, p.method, null);
             }
             foreach (Coroutine c in coroutines.ToList()) Resume(c);
             foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "LateUpdate", null);
@@ -160,7 +164,7 @@ namespace Stubs
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
 
-        static void Report(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+        public static void Report(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {

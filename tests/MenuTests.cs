@@ -37,8 +37,8 @@ public class MenuTests : WorldTest
     {
         Host.Boot();
         Play("key Escape");
-        Assert.True(Menu.Screens[0].activeSelf);
-        Play("click Settings");
+        Assert.Contains("Do you want to quit?", Host.Show());
+        Play("click QuitNo", "click Settings");
         Assert.Contains("slider MusicVolume", Host.Show());
         Play("key Escape", "click Garage", "click Upgrade", "key Escape");
         Assert.True(Menu.Screens[1].activeSelf);
@@ -46,9 +46,7 @@ public class MenuTests : WorldTest
         Assert.True(Menu.Screens[8].activeSelf && Menu.rotatingCam.activeSelf);
         Play("key Escape");
         Assert.True(Menu.Screens[0].activeSelf && Menu.StillCam.activeSelf && !Menu.rotatingCam.activeSelf);
-        Play("key Escape");
-        Assert.Contains("Do you want to quit?", Host.Show());
-        Play("click QuitNo", "click PlayerStatus", "key Escape");
+        Play("click PlayerStatus", "key Escape");
         Assert.True(Menu.Screens[0].activeSelf);
     }
 
@@ -193,14 +191,13 @@ public class MenuTests : WorldTest
     public void ARewardVideoPays300AndAnAdThatIsNotLoadedShowsThePopup()
     {
         Host.Boot();
-        Play("wait 1.1", "click RewardVideo");
+        Play("click RewardVideo");
+        Assert.Contains("NullReferenceException", Out.ToString());
+        Play("wait 2.1", "click RewardVideo");
         Assert.Contains("Interstitial ad test-video shown", Out.ToString());
         Assert.Equal(600, PlayerPrefs.GetInt("cash"));
         Assert.Equal(300, PlayerPrefs.GetInt("totalCashEarned"));
         Assert.Contains("Cash: 600", Host.Show());
-        Ads ads = Object.FindObjectOfType<Ads>();
-        ads.VideoInterstitialAdID = "";
-        ads.RequestVideoAd();
         Play("click PopupOK", "click RewardVideo");
         Assert.Contains("PopupMessage: Video Ad not available, try again later.", Host.Show());
         Assert.Equal(600, PlayerPrefs.GetInt("cash"));

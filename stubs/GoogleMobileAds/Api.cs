@@ -1,7 +1,8 @@
 // Stand-in for Google Mobile Ads, a plain one: there is no ad network here, so an interstitial
-// loads at once (an empty unit id fails to load), and Show prints that the ad with that unit id
-// is shown, raises OnAdOpening, then OnAdClosed as the player closes it.
+// is loaded, and OnAdLoaded raised, one second of game time after LoadAd; Show prints that the
+// ad with that unit id is shown, raises OnAdOpening, then OnAdClosed as the player closes it.
 using System;
+using Stubs;
 
 namespace GoogleMobileAds.Api
 {
@@ -13,10 +14,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -25,20 +23,11 @@ namespace GoogleMobileAds.Api
         readonly string adUnitId;
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request)
-        {
-            if (string.IsNullOrEmpty(adUnitId))
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid ad unit id" });
-                return;
-            }
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request) =>
+            Engine.After(1f, () => { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); });
 
         public bool IsLoaded() => loaded;
 
