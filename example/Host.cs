@@ -59,10 +59,10 @@ public static class Host
                 Engine.Frame();
                 break;
             case "key":
-                var key = Enum.Parse<KeyCode>(w[1]);
-                Input.Press(key);
+                var keys = w[1].Split('+').Select(Enum.Parse<KeyCode>).ToList();
+                keys.ForEach(Input.Press);
                 if (w.Length > 2) Engine.Play(Seconds(w[2])); else Engine.Frame();
-                Input.Release(key);
+                keys.ForEach(Input.Release);
                 Engine.Frame();
                 break;
             case "slide":

@@ -200,9 +200,10 @@ public class GamePlayManager : MonoBehaviour
 			}
 		}
 
-		// Positions are zero-based, so 4 means last of five racers. GameOver clears isGamePlay,
-		// which stops LateUpdate from calling this method again.
-		if (playerGamePosition == 4) { // if the current position is 4 it means that he has been eleminated and then we will end the game 
+		// Positions are zero-based and still count eliminated cars at their last distance, so the
+		// player is last of the racers still in when behind every AI car still in. GameOver
+		// clears isGamePlay, which stops LateUpdate from calling this method again.
+		if (playerGamePosition > largPos) { // if the player is behind every AI racer still in it means that he has been eleminated and then we will end the game 
 			playerEleminated = true;   // we will end the game by calling the GameOver method
 			GameOver ();
 			print ("player position GameOver");

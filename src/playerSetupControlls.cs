@@ -1,7 +1,7 @@
 /*
  * Runs the player car's race behaviour: nitro boost from Left Shift or the on-screen NOS button,
  * waypoint progress with a wrong-way warning, finish handling, and drift, crash and pickup counts
- * sent to InGameScoring. Awake caches the car controller's original torque, RPM limit and top
+ * sent to InGameScoring. Start caches the car controller's original torque, RPM limit and top
  * speed, which StartNitroBoost raises and StopNitroBoost restores. LateUpdate runs the nitro
  * countdown and distance tracking each frame. Trigger and collision callbacks end the race, reset
  * the clean-driving timer and, in Pursuit mode, damage rammed AI cars.
@@ -56,14 +56,7 @@ public class playerSetupControlls : MonoBehaviour
 		gameStartTime = Time.time;
 		_gamePlayManager = FindObjectOfType<GamePlayManager>();
 		_uiButtons = FindObjectOfType<UIButtons>();
-		NitroBoostAvailable = nitroUpgrade;
 		CarController = GetComponent<RCC_CarControllerV3> ();
-		// Originals are captured once, so a boost is computed from the unboosted values and a stop
-		// resets to them without compounding.
-		OrignalEngineTorque = CarController.engineTorque;
-		OrignalMaxRPM = CarController.maxEngineRPM;
-		OrignalMinRPM = CarController.minEngineRPM;
-		OrignalMaxSpeed = CarController.maxspeed;
 	}
 	[HideInInspector]
 	public float nitroUpgrade = 10f;
@@ -120,6 +113,9 @@ public class playerSetupControlls : MonoBehaviour
 				StopNitroBoost();
 			}
 		}
+		if (isNitroActive) {
+			_gameScoring.NitroBoostDuration += Time.deltaTime;
+		}
 
 		if(gotWayPoint && !reachedFinishLine && lastWaypoint){
 			// Each reached waypoint counts 1000, plus the distance from the previous waypoint, so
@@ -130,6 +126,13 @@ public class playerSetupControlls : MonoBehaviour
 	}
 
 	void Start(){
+		// Taken once the upgrades are set: originals are captured once, so a boost is computed
+		// from the unboosted values and a stop resets to them without compounding.
+		NitroBoostAvailable = nitroUpgrade;
+		OrignalEngineTorque = CarController.engineTorque;
+		OrignalMaxRPM = CarController.maxEngineRPM;
+		OrignalMinRPM = CarController.minEngineRPM;
+		OrignalMaxSpeed = CarController.maxspeed;
 		// carCamera stays null until this runs one second later, so StartNitroBoost skips
 		// assigning the loop clip until then.
 		Invoke ("getPlayerScript", 1.0f);
@@ -158,7 +161,6 @@ public class playerSetupControlls : MonoBehaviour
 		
 	public void StartNitroBoost()
 	{
-		_gameScoring.NitroBoostDuration += Time.deltaTime;
 		if(carCamera)
 		{
 			extraSoundsAudioSource.clip = NitroBoostLoopSound;

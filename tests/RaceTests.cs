@@ -131,6 +131,18 @@ public class RaceTests : WorldTest
     }
 
     [Fact]
+    public void APlayerLastOfTheRacersStillInIsEliminatedAtTheNextElimination()
+    {
+        GamePlayManager gm = Race(2);
+        DriveUntil(gm, () => Computers.Length == 3);
+        DriveUntil(gm, () => false, KeyCode.DownArrow);
+        Assert.InRange(Time.time, 50, 53);
+        Assert.False(gm.isGamePlay);
+        Assert.Equal("Eliminated!", Text("EliminatedTitle"));
+        AssertPaidFor(gm, 4);
+    }
+
+    [Fact]
     public void PursuitRamsTheRacerToAStopAndAWinAfterALossGivesFiveStars()
     {
         GamePlayManager gm = Race(3);
@@ -211,6 +223,28 @@ public class RaceTests : WorldTest
         Assert.DoesNotContain(taken, Pickups());
         Play("wait 0.6");
         Assert.Contains(taken, Pickups());
+    }
+
+    [Fact]
+    public void ABoostOfSecondsPaysTheNitroTimeRow()
+    {
+        Race(7);
+        Play("key UpArrow+LeftShift 4", "wait 30");
+        Assert.Equal(4f, Scoring.NitroBoostDuration, 2);
+        Assert.StartsWith("4.00X10", Text("NitroTime"));
+    }
+
+    [Fact]
+    public void AnUpgradedCarKeepsItsUpgradesAfterABoost()
+    {
+        PlayerPrefs.SetInt("Car0AccUpgradeLevel", 1); PlayerPrefs.SetInt("Car0SpeedUpgradeLevel", 2); PlayerPrefs.SetInt("Car0NitroUpgradeLevel", 3);
+        Race(4);
+        Play("key UpArrow+LeftShift 2");
+        RCC_CarControllerV3 car = Player.GetComponent<RCC_CarControllerV3>();
+        CarUpgradeData data = Player.GetComponent<CarUpgradeData>();
+        Assert.False(Controls.isNitroActive);
+        Assert.Equal((data.AcclerationUpgrades[1], data.TopSpeedUpgrades[2]), (car.engineTorque, car.maxspeed));
+        Assert.Equal(data.NitroUpgrades[3] - 2, Controls.NitroBoostAvailable, 1);
     }
 
     static float[] Pickups() => Engine.AllActive().Where(g => g.GetComponent<Nitro>()).Select(g => g.transform.position.z).ToArray();
