@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Networking;
 using Object = UnityEngine.Object;
 
 namespace Stubs
@@ -181,8 +180,6 @@ namespace Stubs
             if (!c.owner || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); return; }
             object current = c.routine.Current;
             if (current is WaitForSeconds && Time.time < c.resumeAt) return;
-            if (current is AsyncOperation op && !op.isDone) return;
-            if (current is WWW w && !w.isDone) return;
             try
             {
                 if (!c.routine.MoveNext()) { coroutines.Remove(c); return; }

@@ -6,10 +6,10 @@ using UnityEngine;
 
 public class RCC_Settings : Object
 {
-    public enum BehaviorType { Simulator, Racing, SemiArcade, Drift, Fun, Custom }
+    public enum BehaviorType { Racing, Drift }
     static RCC_Settings instance;
     public static RCC_Settings Instance => instance ?? (instance = new RCC_Settings());
-    public BehaviorType behaviorType = BehaviorType.Simulator;
+    public BehaviorType behaviorType;
 }
 
 public class RCC_CarControllerV3 : MonoBehaviour
@@ -48,12 +48,11 @@ public class RCC_CarControllerV3 : MonoBehaviour
 public class RCC_Camera : MonoBehaviour
 {
     public Transform playerCar;
-    public float distance = 6f, height = 2f;
 
     void LateUpdate()
     {
         if (playerCar)
-            transform.position = playerCar.position - playerCar.forward * distance + Vector3.up * height;
+            transform.position = playerCar.position - playerCar.forward * 6f + Vector3.up * 2f;
     }
 }
 

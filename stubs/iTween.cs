@@ -56,7 +56,6 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (destroyed) return;
         if (!begun) Begin();
         elapsed += Option("ignoretimescale", false) ? Time.unscaledDeltaTime : Time.deltaTime;
         float t = time <= 0 ? 1 : Mathf.Clamp01(elapsed / time);

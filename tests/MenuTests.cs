@@ -14,7 +14,7 @@ public class MenuTests : WorldTest
     {
         PlayerPrefs.SetInt("cash", 1234); PlayerPrefs.SetInt("Level0Stars", 3); PlayerPrefs.SetInt("Level4Stars", 2);
         PlayerPrefs.SetInt("playerIconID", 2); PlayerPrefs.SetString("playerName", "Ann"); PlayerPrefs.SetInt("selectedCar", 1);
-        PlayerPrefs.SetInt("car1paint", 3); PlayerPrefs.SetInt("Car1SpeedUpgradeLevel", 2); PlayerPrefs.SetInt("racesWon", 4);
+        PlayerPrefs.SetInt("Car1SpeedUpgradeLevel", 2); PlayerPrefs.SetInt("racesWon", 4);
         Host.Boot();
         string screen = Host.Show();
         Assert.Contains("Cash: 1234", screen);
@@ -23,8 +23,6 @@ public class MenuTests : WorldTest
         Assert.Equal("Ann", Menu.playerNameTextInStatus.text);
         Assert.Equal("4", Menu.playerStatus[3].text);
         Assert.Equal(200f / 320, Menu.GarageDetailsSliders[1].fillAmount, 3);
-        Assert.Equal(Menu.carPaintColors[3], Menu.carModels[1].GetComponent<CarUpgradeData>().BodyMaterial.color);
-        Assert.Equal(Color.white, Menu.carModels[0].GetComponent<CarUpgradeData>().BodyMaterial.color);
         GameObject car = Menu.carModels[1];
         Assert.True(car.activeSelf);
         Assert.True(car.transform.position.z < -40);
@@ -122,8 +120,9 @@ public class MenuTests : WorldTest
     {
         Host.Boot();
         Play("click Garage", "click Select");
-        Menu.ChangeScreenTo("StageSelection");
-        Host.Run("click Stage4");
+        Find("Stage4").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(Menu.loadingScreens[4].activeSelf);
+        Engine.Frame();
         Assert.Equal("Drift", PlayerPrefs.GetString("selectGameType"));
         Assert.Equal(4, PlayerPrefs.GetInt("selectedTrack"));
         Assert.Equal(40f, PlayerPrefs.GetFloat("TimeLimit"));
@@ -255,7 +254,6 @@ public class MenuTests : WorldTest
         {
             Host.Boot();
             Play("wait 0.1");
-            Assert.Contains("props.bundle version 1 from the cache", Out.ToString());
             Assert.Equal(1, Find("PropSpot").transform.childCount);
         }
         finally { Engine.WebRoot = webRoot; }

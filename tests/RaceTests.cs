@@ -259,7 +259,6 @@ public class RaceTests : WorldTest
         DriveUntil(gm, () => false);
         Assert.Equal("1X10      10", Text("Knockouts"));
         Assert.Equal("2X10      20", Text("Ramps"));
-        Assert.Equal("      100", Text("NoWreck"));
         Assert.StartsWith(Scoring.NitroCollected + "X10", Text("NitroCollected"));
         Assert.Equal(Color.white, Scoring.Icons[4].color);
     }

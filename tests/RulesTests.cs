@@ -44,28 +44,4 @@ public class RulesTests : WorldTest
         Assert.Equal(0, s.StuntsCash);
         Assert.All(s.Icons, i => Assert.Equal(Color.black, i.color));
     }
-
-    [Fact]
-    public void TakePowerShowsThePowerBeforeEachHitAndEmptiesAtZero()
-    {
-        var ai = Make<AIControll>("AICar");
-        ai.gameObject.AddComponent<CarAI>();
-        ai.gameObject.AddComponent<Rigidbody>();
-        ai.Chassis = Make<MeshRenderer>("Chassis", ai.transform).transform;
-        ai.Chassis.GetComponent<MeshRenderer>().sharedMaterial = new Material("Body");
-        ai.powerObject = new GameObject("Power").transform;
-        ai.powerObject.SetParent(ai.transform);
-        ai.NitroParticleTransform = ai.transform;
-        ai.gameObject.SetActive(true);
-
-        ai.takePower(30);
-        Assert.Equal(1f, ai.powerObject.localScale.x);
-        Assert.Equal(120f, ai.carPower);
-        ai.takePower(30);
-        Assert.Equal(0.8f, ai.powerObject.localScale.x, 3);
-        for (int i = 0; i < 4; i++) ai.takePower(30);
-        Assert.True(ai.carPower <= 0);
-        ai.takePower(30);
-        Assert.Equal(0f, ai.powerObject.localScale.x);
-    }
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name + " (" + GetType().Name + ")";
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
@@ -35,12 +34,6 @@ namespace UnityEngine
 
         static T Instantiate<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
         {
-            if (!(original is GameObject) && !(original is Component))
-            {
-                Object copy = original.ShallowCopy();
-                copy.name = original.name + "(Clone)";
-                return (T)copy;
-            }
             GameObject source = original as GameObject ?? ((Component)(object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject clone = source.CloneTree(map);
@@ -115,7 +108,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;

@@ -11,8 +11,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         public Rigidbody attachedRigidbody
@@ -29,7 +27,7 @@ namespace UnityEngine
         internal (Vector3 at, Vector3 half) Box()
         {
             Vector3 s = transform.lossyScale;
-            return (transform.position + center, new Vector3(size.x * s.x, size.y * s.y, size.z * s.z) * 0.5f);
+            return (transform.position, new Vector3(size.x * s.x, size.y * s.y, size.z * s.z) * 0.5f);
         }
     }
 
@@ -51,7 +49,6 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider;
         public GameObject gameObject;
         public ContactPoint[] contacts;
         public Transform transform => gameObject.transform;
@@ -69,7 +66,7 @@ namespace UnityEngine
                 rb.transform.position = rb.transform.position + rb.velocity * dt;
                 rb.velocity = rb.velocity * System.Math.Max(0f, 1f - rb.drag * dt);
             }
-            var colliders = objects.SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+            var colliders = objects.SelectMany(g => g.components).OfType<Collider>().ToList();
             var bodies = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             var boxes = colliders.Select(c => c.Box()).ToList();
             var now = new HashSet<(Collider, Collider)>();
@@ -116,7 +113,7 @@ namespace UnityEngine
         {
             Rigidbody body = other.attachedRigidbody;
             Vector3 mid = (other.transform.position + self.transform.position) * 0.5f;
-            return new Collision { collider = other, gameObject = body ? body.gameObject : other.gameObject, contacts = new[] { new ContactPoint { point = mid } } };
+            return new Collision { gameObject = body ? body.gameObject : other.gameObject, contacts = new[] { new ContactPoint { point = mid } } };
         }
 
         static void Send(Collider c, Rigidbody body, string message, object arg)

@@ -36,7 +36,6 @@ namespace UnityEngine
                 if (!ownMaterial && sharedMaterial != null) { sharedMaterial = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" }; ownMaterial = true; }
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; ownMaterial = true; }
         }
         internal override void ResetState() { ownMaterial = false; }
     }
@@ -59,14 +58,13 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AudioClip : Object { }
 
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Linear }
 
     public class AudioSource : Behaviour
     {
@@ -74,11 +72,10 @@ namespace UnityEngine
         public float volume = 1f, maxDistance = 500f;
         public bool loop;
         public AudioRolloffMode rolloffMode;
-        public AudioClip lastOneShot;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) => lastOneShot = oneShot;
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public static class AudioListener

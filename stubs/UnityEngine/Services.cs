@@ -12,20 +12,18 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale = 1f;
-        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; }
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; timeScale = 1; }
         internal static void Advance(float step)
         {
             unscaledDeltaTime = step;
-            unscaledTime += step;
             deltaTime = step * timeScale;
             time += deltaTime;
         }
     }
 
-    public enum KeyCode { None, Escape, LeftShift, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { Escape, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     // Keys that the host holds and releases.
     public static class Input
@@ -81,8 +79,7 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        public static int level { get; private set; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 
     public static class Debug
@@ -90,10 +87,7 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation { }
 
     public sealed class WaitForSeconds
     {

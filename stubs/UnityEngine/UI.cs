@@ -80,12 +80,11 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue, maxValue = 1f;
         float _value;
         public float value
         {
             get => _value;
-            set { float v = Math.Clamp(value, minValue, maxValue); if (v != _value) { _value = v; onValueChanged.Invoke(v); } }
+            set { float v = Math.Clamp(value, 0f, 1f); if (v != _value) { _value = v; onValueChanged.Invoke(v); } }
         }
     }
 

@@ -31,7 +31,6 @@ namespace UnityEngine
         public string url { get; }
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public bool isDone => true;
         public string text => bytes == null ? "" : Encoding.UTF8.GetString(bytes);
         public Texture2D texture => new Texture2D { name = Path.GetFileName(new Uri(url).AbsolutePath), bytes = bytes };
         public AssetBundle assetBundle { get; private set; }
@@ -94,10 +93,7 @@ namespace UnityEngine
         public Object mainAsset => assets.FirstOrDefault();
         public string[] GetAllAssetNames() => assets.Select(a => a.name).ToArray();
         public Object LoadAsset(string name) => assets.FirstOrDefault(a => a.name == name);
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            if (unloadAllLoadedObjects) Destroy(holder);
-        }
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public static class JsonUtility
@@ -130,7 +126,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation Send()
         {
             downloadHandler.data = Web.Fetch(url, out _);
-            return new UnityWebRequestAsyncOperation { isDone = true };
+            return new UnityWebRequestAsyncOperation();
         }
     }
 }
