@@ -66,9 +66,7 @@ public static class Host
                 Engine.Frame();
                 break;
             case "slide":
-                float value = Seconds(w[2]);
-                if (Named<Slider>(w[1]) is Slider s) s.value = value;
-                else if (Named<Scrollbar>(w[1]) is Scrollbar sb) sb.value = value;
+                if (Named<ValueControl>(w[1]) is ValueControl s) s.value = Seconds(w[2]);
                 else Console.WriteLine("no slider " + w[1]);
                 Engine.Frame();
                 break;

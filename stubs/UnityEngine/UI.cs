@@ -75,11 +75,11 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    // Setting value clamps it and tells the listeners when it changes.
-    public class Slider : Selectable
+    // Slider and Scrollbar alike: setting value clamps it to 0..1 and tells the listeners when it
+    // changes.
+    public class ValueControl : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
         float _value;
         public float value
         {
@@ -88,15 +88,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
-    {
-        public class ScrollEvent : UnityEvent<float> { }
-        public ScrollEvent onValueChanged = new ScrollEvent();
-        float _value;
-        public float value
-        {
-            get => _value;
-            set { float v = Math.Clamp(value, 0f, 1f); if (v != _value) { _value = v; onValueChanged.Invoke(v); } }
-        }
-    }
+    public class Slider : ValueControl { }
+    public class Scrollbar : ValueControl { }
 }
