@@ -14,7 +14,7 @@ namespace Stubs
 {
     public static class Engine
     {
-        internal class Pending { public MonoBehaviour owner; public string method; public Action act; public float at; }
+        internal class Pending { public Action act; public float at; }
 
         // Settings; environment variables give the defaults.
         public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Environment.CurrentDirectory, "data");
@@ -39,7 +39,7 @@ namespace Stubs
             Time.Reset(); Input.Reset(); PlayerPrefs.Load(); AudioListener.volume = 1;
         }
 
-        // Runs the stand-ins' own work that many seconds of game time from now.
+        // Runs the work that many seconds of game time from now: Invoke, and the stand-ins' own.
         internal static void After(float seconds, Action act) => invokes.Add(new Pending { act = act, at = Time.time + seconds });
 
         public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
@@ -69,8 +69,7 @@ namespace Stubs
             foreach (Pending p in invokes.Where(p => p.at <= Time.time).ToList())
             {
                 invokes.Remove(p);
-                if (p.act != null) p.act();
-                else if (p.owner) Call(p.owner, p.method, null);
+                p.act();
             }
             foreach (Coroutine c in coroutines.ToList()) Resume(c);
             foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "LateUpdate", null);

@@ -232,7 +232,7 @@ namespace UnityEngine
         internal override void ResetState() { awoken = false; started = false; }
 
         public void Invoke(string methodName, float time) =>
-            Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time });
+            Engine.After(time, () => { if (this) Engine.Call(this, methodName, null); });
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
         public static void print(object message) => Debug.Log(message);
     }
