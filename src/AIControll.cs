@@ -105,18 +105,19 @@ new Color(0f,0.1875f,0.1875f,1f),
     void LateUpdate()
     {
        
-        // Nitro is only checked here while it is off; once StartNitroBoost sets isNitroActive,
-        // only StopNitroBoost clears it.
-        if (!isNitroActive && CarController.currentSpeed > 20f && reachedFinishLine == false)
+        // Nitro counts down here while it runs; once the boost left falls to 0.1, StopNitroBoost
+        // clears isNitroActive.
+        if (CarController.currentSpeed > 20f && reachedFinishLine == false)
         {
             if (NitroBoostAvailable > 0.1f)
             {
                 // Until RefilNitro has set NitroActiveTime ahead of the clock, this difference is
                 // negative, so StartNitroBoost plays its sound but adds no power, and the next
                 // frame stops it again. After a refill the value is about nitroUpgrade seconds and
-                // the boost engages.
+                // the boost engages, counting down to 0.1 before it stops.
                 NitroBoostAvailable = NitroActiveTime - Time.time;
-                StartNitroBoost();
+                if (!isNitroActive)
+                    StartNitroBoost();
             }
             else
                 StopNitroBoost();
@@ -285,9 +286,8 @@ new Color(0f,0.1875f,0.1875f,1f),
     
     void applyRandomForce(Vector3 forcePosition)
     {
-        // The contact point is used both as the force vector, scaled by 1500, and as the point
-        // where the force is applied.
-        GetComponent<Rigidbody>().AddForceAtPosition(forcePosition * 1500, forcePosition);
+        // A push of 1500 away from the contact point, applied there at once as an impulse.
+        GetComponent<Rigidbody>().AddForceAtPosition((transform.position - forcePosition).normalized * 1500, forcePosition, ForceMode.Impulse);
         GetComponent<CarAI>().enabled = false;
         
         // Time.timeScale is eased from 0.1 back to 1 over 2 seconds through timeDelay;

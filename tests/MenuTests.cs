@@ -247,7 +247,9 @@ public class MenuTests : WorldTest
     {
         Host.Boot();
         Play("wait 0.1");
-        Assert.Equal("TrafficCone(Clone)", Find("PropSpot").transform.GetChild(0).name);
+        Transform spot = Find("PropSpot").transform;
+        Assert.Equal("TrafficCone(Clone)", spot.GetChild(0).name);
+        Assert.Equal(spot.position, spot.GetChild(0).position);
         string webRoot = Engine.WebRoot;
         Engine.WebRoot = Path.Combine(Engine.DataPath, "offline");
         try

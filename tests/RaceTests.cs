@@ -158,10 +158,13 @@ public class RaceTests : WorldTest
         gm = Race(3);
         AIControll racer = Computers.Single();
         Transform power = racer.powerObject;
-        for (int i = 0; i < 8 && gm.isGamePlay; i++)
+        RCC_CarControllerV3 car = Player.GetComponent<RCC_CarControllerV3>();
+        while (gm.isGamePlay)
         {
             DriveUntil(gm, () => racer.transform.position.z < Player.transform.position.z - 3, KeyCode.UpArrow, KeyCode.LeftShift);
-            DriveUntil(gm, () => racer.transform.position.z > Player.transform.position.z + 3, KeyCode.DownArrow);
+            // A knock pushes the racer 1 m/s away from the player, wherever on the road it is hit.
+            Assert.True(racer.GetComponent<Rigidbody>().velocity.magnitude < racer.GetComponent<CarAI>().topSpeed / 3.6f + 1);
+            DriveUntil(gm, () => racer.transform.position.z > Player.transform.position.z + 3 || car.speed < 100, KeyCode.DownArrow);
         }
         Assert.True(power.localScale.x < 0.5f);
         Assert.True(racer.carPower < 1);
@@ -223,6 +226,17 @@ public class RaceTests : WorldTest
         Assert.DoesNotContain(taken, Pickups());
         Play("wait 0.6");
         Assert.Contains(taken, Pickups());
+
+        // A computer car's boost from a pickup runs out, and its top speed comes back.
+        gm = Race(0);
+        Play("wait 1");
+        AIControll[] cars = Computers;
+        float[] tops = cars.Select(a => a.GetComponent<CarAI>().topSpeed).ToArray();
+        for (int i = 0; i < 600 && !cars.Any(a => a.isNitroActive); i++) Play("wait 0.1");
+        AIControll boosted = cars.First(a => a.isNitroActive);
+        for (int i = 0; i < 600 && boosted.isNitroActive; i++) Play("wait 0.1");
+        Assert.True(gm.isGamePlay);
+        Assert.Equal(tops[System.Array.IndexOf(cars, boosted)], boosted.GetComponent<CarAI>().topSpeed);
     }
 
     [Fact]

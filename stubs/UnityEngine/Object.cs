@@ -29,7 +29,13 @@ namespace UnityEngine
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, null, null);
+        // In world space the clone keeps the original's world position and rotation under its parent;
+        // else these stand relative to the parent.
+        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
+        {
+            Transform t = (original as GameObject ?? ((Component)(object)original).gameObject).transform;
+            return instantiateInWorldSpace ? Instantiate(original, parent, t.position, t.rotation) : Instantiate(original, parent, null, null);
+        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, null, position, rotation);
 
         static T Instantiate<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object

@@ -38,9 +38,13 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float mass = 1f, drag;
-        // Unity's default force mode: the velocity changes by force x step / mass.
-        public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity = velocity + force * (Time.deltaTime / mass);
+        // Unity's default force mode: the velocity changes by force x step / mass; an impulse
+        // changes it by force / mass at once.
+        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) =>
+            velocity = velocity + force * ((mode == ForceMode.Impulse ? 1 : Time.deltaTime) / mass);
     }
+
+    public enum ForceMode { Force, Impulse }
 
     public struct ContactPoint
     {
