@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
@@ -112,7 +113,7 @@ public class GamePlayManager : MonoBehaviour
 	public int VersesAICarIndex = 0;                       // An index of the Verses computer AI opponent car
 	private float gameTimeLeft;                            // A floating point number for the remaining game time  
 	private int tt;                                        // A temp value which is assigned to Random function to select a random level
-	private Vector3 InstPos;                               // A container for the position at which a nitro object is spawned again
+	private Queue<Vector3> InstPos = new Queue<Vector3> (); // A container for the positions at which nitro objects are spawned again, oldest first
 
 	public Text driftScoreStatusText;                      // An ui text showing the required drift score in the game over screen
 	public Text driftScoreGameOverText;                    // An ui text showing the drift score in the game over screen
@@ -648,9 +649,9 @@ public class GamePlayManager : MonoBehaviour
 	public void regenerateNitro (Vector3 position)
 	{
 
-		InstPos = position;                         // using the previous values of the nitro point
-		// Only the most recent position is kept in InstPos. The nitro pickup reappears 3 seconds
-		// after this call.
+		InstPos.Enqueue (position);                 // using the previous values of the nitro point
+		// Each position waits in InstPos, in the order the calls fire. The nitro pickup reappears
+		// 3 seconds after this call.
 		Invoke ("instantiateNitro", 3f);
 
 	}
@@ -658,7 +659,7 @@ public class GamePlayManager : MonoBehaviour
 	// this function is used to place the nitro object calle by the regeneratiNitro method
 	public void instantiateNitro ()
 	{
-		Instantiate (nitroPrefab, InstPos, nitroPrefab.transform.rotation);                       // nitro is spawned at the new positiion
+		Instantiate (nitroPrefab, InstPos.Dequeue (), nitroPrefab.transform.rotation);                       // nitro is spawned at the new positiion
 	}
 
 	public void GameOver ()

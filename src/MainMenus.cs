@@ -263,7 +263,8 @@ public class MainMenus : MonoBehaviour {
 		gurageSelectedCar = currentSelectedCar = PlayerPrefs.GetInt("selectedCar", 0);
 		setCars();
 		masterVolume = PlayerPrefs.GetFloat("masterVolume", 1);
-		sfxVolume = PlayerPrefs.GetFloat("sfxVolume", 1);
+		sfxVolume = PlayerPrefs.GetFloat("SFXVolume", 1);
+		AudioListener.volume = sfxVolume;
 		musicVolume = PlayerPrefs.GetFloat("musicVolume", 1);
 		// A player with no saved cash starts with 300; every cash read uses the same default.
 		updateCash(PlayerPrefs.GetInt("cash", 300));
