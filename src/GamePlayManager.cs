@@ -105,14 +105,14 @@ public class GamePlayManager : MonoBehaviour
 	public Text EleminationTimeText;                       // An ui text to show the remaining time for elimination 
 	private bool playerEleminated;                         // A boolean value to store the elimination status of the player
 
-	private CarUpgradeData _CUD;                           // A CarUpgradeData class object for the player upgrade data 
+	private CarUpgradeData _carUpgradeData;                // A CarUpgradeData class object for the player upgrade data 
 
 	private Camera cam;                                    // The camera object of the MainCamera object
 
 	public float TimeLimit;                                // A floating point variable for the time limit in the Pursuit and Drift Modes 
 	public int VersesAICarIndex = 0;                       // An index of the Verses computer AI opponent car
 	private float gameTimeLeft;                            // A floating point number for the remaining game time  
-	private int tt;                                        // A temp value which is assigned to Random function to select a random level
+	private int randomLevel;                               // The level picked at random, an index into the level arrays such as WayPoints
 	private Queue<Vector3> InstPos = new Queue<Vector3> (); // A container for the positions at which nitro objects are spawned again, oldest first
 
 	public Text driftScoreStatusText;                      // An ui text showing the required drift score in the game over screen
@@ -159,8 +159,7 @@ public class GamePlayManager : MonoBehaviour
 
 		AudioListener.volume = PlayerPrefs.GetFloat ("Volume", 1f);            // geting the initial volume from the playerprefs
 
-		int index = UnityEngine.Random.Range (0, MusicClips.Length);           // A temp value for selecting the random audio from the Music Clips of the game
-		MusicAudioSource.clip = MusicClips [index]; 
+		MusicAudioSource.clip = MusicClips [UnityEngine.Random.Range (0, MusicClips.Length)];   // selecting a random audio from the Music Clips of the game
 		// Music plays at one third of the stored music volume. For example, a stored value of 1
 		// gives 0.33.
 		MusicAudioSource.volume = PlayerPrefs.GetFloat ("MusicVolume", 1f) / 3;   // getting the volume level of the Music audio source
@@ -192,7 +191,7 @@ public class GamePlayManager : MonoBehaviour
 		// After the first elimination at 30 seconds, each further elimination follows 20 seconds
 		// after the previous one.
 		ElemTime = Time.time + 20;                   // for a new elimination we calculate the next elimination time
-		for (int i = 0; i < (AIControlledPlayers.Length); i++) {
+		for (int i = 0; i < AIControlledPlayers.Length; i++) {
 			// Only AI cars are compared here. An eliminated car holds -1, which is below any live
 			// rank, so it is never chosen again.
 			if (largPos < AIControlledPlayers [i].carPosition) {
@@ -295,7 +294,7 @@ public class GamePlayManager : MonoBehaviour
 				// spawn positions stand.
 				if (AIControlledPlayers [0].gotWayPoint == true) {                // if the AI player has got the waypoint we do the math for caluclation of the position
 					float[] dist = new float[AIControlledPlayers.Length + 1];     // first we initialisa a floating point array for keeping the distance travelled by all the racers
-					int[] temp = new int[AIControlledPlayers.Length + 1];         // A temp array to keep the index of the racer
+					int[] raceOrder = new int[AIControlledPlayers.Length + 1];    // An array to keep the index of the racer at each place
 
 					for (int i = 0; i < dist.Length; i++) {
 						// Slots 0 to 3 hold the AI cars and slot 4 holds the player. This layout
@@ -309,15 +308,15 @@ public class GamePlayManager : MonoBehaviour
 
 					for (int i = 0; i < dist.Length; i++) {
 						// Each pass takes the index of the largest remaining distance and sets it
-						// to -1, so the order of temp is the race order. For example, dist {5, 9, 3,
-						// 8, 7} gives temp {1, 3, 4, 0, 2}. When two distances are equal, IndexOf
+						// to -1, so raceOrder is the race order. For example, dist {5, 9, 3, 8,
+						// 7} gives raceOrder {1, 3, 4, 0, 2}. When two distances are equal, IndexOf
 						// returns the lower index, so that racer is ranked ahead.
-						temp [i] = System.Array.IndexOf (dist, Mathf.Max (dist));     // finding the largest distance travelled value from the array using IndexOf
+						raceOrder [i] = System.Array.IndexOf (dist, Mathf.Max (dist)); // finding the largest distance travelled value from the array using IndexOf
 						// -1 lies below every distance, so a picked entry is not chosen again,
 						// even when a racer that has not moved yet still stands at 0.
-						dist [temp [i]] = -1;                                         // the distance array assigned to a particular position where the value was found will be set to -1
+						dist [raceOrder [i]] = -1;                                    // the distance array assigned to a particular position where the value was found will be set to -1
 
-						assignPosition (temp [i], i);              // then using the assignPosition method we update the position of the AI/player
+						assignPosition (raceOrder [i], i);         // then using the assignPosition method we update the position of the AI/player
 					}
 
 
@@ -335,21 +334,21 @@ public class GamePlayManager : MonoBehaviour
 
 				// different way to update the positions only for vers mode because we have only 2 racers
 				if (AIControlledPlayers [0].gotWayPoint == true) {
-					float AIMax = AIControlledPlayers [0].distanceTravelled;
-					float PlayerMax = ControlPlayer.GetComponent<playerSetupControlls> ().distanceTravelled; // getting the player position from the distanceTravelled method
+					float AIDistance = AIControlledPlayers [0].distanceTravelled;
+					float PlayerDistance = ControlPlayer.GetComponent<playerSetupControlls> ().distanceTravelled; // getting the player position from the distanceTravelled method
 
-					if (PlayerMax > AIMax) {                             // if the player distance travelled is greater than the AI racer
+					if (PlayerDistance > AIDistance) {                 // if the player distance travelled is greater than the AI racer
 						AIControlledPlayers [0].carPosition = 1;         // we assign the AI the second position
 						AIControlledPlayers [0].changePosition (1);      // updating the position in the distanceTravelled method also
 						playerGamePosition = 0;                          // assigning the player the 1st position
 						// A tie in distance falls to the else branch, so the AI car is ranked
 						// first.
-						gamePlayPlayerPositionText.text = "POS: " + (1).ToString () + "/2"; // updating the UIText position with the player position and racer count
+						gamePlayPlayerPositionText.text = "POS: 1/2"; // updating the UIText position with the player position and racer count
 					} else {
 						AIControlledPlayers [0].carPosition = 0;          // same process takes place when the AI is in the first position and player is on the 2nd
 						AIControlledPlayers [0].changePosition (0);        
 						playerGamePosition = 1;
-						gamePlayPlayerPositionText.text = "POS: " + (2).ToString () + "/2";
+						gamePlayPlayerPositionText.text = "POS: 2/2";
 					}
 
 				}
@@ -416,8 +415,7 @@ public class GamePlayManager : MonoBehaviour
 	// this function is used to create the AI player and to spawn them on the game play 
 	public GameObject createRandomAICars (Transform trans, bool selected, int selectedCarIndex)
 	{
-		GameObject AICar = Instantiate (AICarsPrefabs [UnityEngine.Random.Range (0, AICarsPrefabs.Length)], trans.position, trans.rotation) as GameObject; // insantiating a random car using Instantiate method and assigning it in the gameObject temp container
-		return AICar;    // returning the gameObject
+		return Instantiate (AICarsPrefabs [UnityEngine.Random.Range (0, AICarsPrefabs.Length)], trans.position, trans.rotation); // insantiating a random car using Instantiate method and returning it
 	}
 
 	public int NumberOfOpponents = 5;                               // the number of opponents read from the level selection
@@ -467,13 +465,13 @@ public class GamePlayManager : MonoBehaviour
 		// Range(0, 6) returns 0 to 5. This one value picks the matching entry in WayPoints,
 		// RampObjects, InitialPositions and PursuitInitialPoints, so each of those arrays needs at
 		// least six entries. Ramp index 6 is reserved for the circuit modes.
-		tt = UnityEngine.Random.Range (0, 6);                                                                        // allocating a random level for the first 4 modes
+		randomLevel = UnityEngine.Random.Range (0, 6);                                                               // allocating a random level for the first 4 modes
 
 		if (_GameMode == "Classic") {
 			showPosition = true;                                                // first initilaise all the classic game mode modes
 
-			WayPoints [tt].SetActive (true);                                    // we activate the waypoints
-			RampObjects [tt].SetActive (true);                                  // we activate the ramp for that particular level
+			WayPoints [randomLevel].SetActive (true);                           // we activate the waypoints
+			RampObjects [randomLevel].SetActive (true);                         // we activate the ramp for that particular level
 			createAICars (4);                                                   // we call the createAICars function with 4 opponents
 			createPlayerCar (4);                                                // we call the createPlayerCar function to place the player behind the 4 opponents
 			setAICars ();                                                       // call the function setAICars to set the Maximum torque and AI speed optimum
@@ -494,8 +492,8 @@ public class GamePlayManager : MonoBehaviour
 
 		} else if (_GameMode == "Verses") {                                      // For Verses mode we need to create a single AI player so we call the createAICars with 1 as the parameter for No of opponents needed
 
-			WayPoints [tt].SetActive (true);
-			RampObjects [tt].SetActive (true);
+			WayPoints [randomLevel].SetActive (true);
+			RampObjects [randomLevel].SetActive (true);
 			showPosition = true; 
 			createAICars (1);                         // call the createAIcars mehtod with 1 as the parameter
 			createPlayerCar (1);                      // And start for creating the player from the 1st position
@@ -536,15 +534,15 @@ public class GamePlayManager : MonoBehaviour
 
 		for (int i = 0; i < numberOfCars; i++) {
 			if (_GameMode == "Classic") {
-				AIPlayers [i] = createRandomAICars (InitialPositions [tt].transform.GetChild (i), false, -1);   // calling the createRandomAICars function to create a AI player car
+				AIPlayers [i] = createRandomAICars (InitialPositions [randomLevel].transform.GetChild (i), false, -1); // calling the createRandomAICars function to create a AI player car
 			} else if (_GameMode == "Verses") {
-				AIPlayers [i] = createRandomAICars (InitialPositions [tt].transform.GetChild (i), true, VersesAICarIndex); // calling the createRandomAiCars function with the Game Mode as Verse with VerseAICarIndex argument to create the AI players car
+				AIPlayers [i] = createRandomAICars (InitialPositions [randomLevel].transform.GetChild (i), true, VersesAICarIndex); // calling the createRandomAiCars function with the Game Mode as Verse with VerseAICarIndex argument to create the AI players car
 			} else if (_GameMode == "Pursuit") {
-				AIPlayers [i] = createRandomAICars (PursuitInitialPoints [tt].transform.GetChild (i), false, -1);  // calling the createRandomAICars with argumnet as selected false and carIndex as -1 to create the AI players car for Pursuit racer
+				AIPlayers [i] = createRandomAICars (PursuitInitialPoints [randomLevel].transform.GetChild (i), false, -1); // calling the createRandomAICars with argumnet as selected false and carIndex as -1 to create the AI players car for Pursuit racer
 			} else if (_GameMode == "Elemination") {
 				AIPlayers [i] = createRandomAICars (ElemInitialPositions.transform.GetChild (i), false, -1);      // calling the createRandomCars with the argumnets as selected false and CarIndex as -1 to create the AI player car for Elimination
 			} else if (_GameMode == "Drift") {
-				AIPlayers [i] = createRandomAICars (CircuitInitialPositions [tt].transform.GetChild (i), false, -1);  // calling the createRandomCars using the functions with the argumnet as selected false and CarIndex as -1 to create the AI player car for Drift
+				AIPlayers [i] = createRandomAICars (CircuitInitialPositions [randomLevel].transform.GetChild (i), false, -1); // calling the createRandomCars using the functions with the argumnet as selected false and CarIndex as -1 to create the AI player car for Drift
 			}
 
 			AIPlayers [i].name = "AICar" + i.ToString ();
@@ -573,21 +571,21 @@ public class GamePlayManager : MonoBehaviour
 
 			// The player spawns at the child slot after the AI cars. For example, in Classic the
 			// AI cars take slots 0 to 3 and the player takes slot 4.
-			trans = InitialPositions [tt].transform.GetChild (point);         // for classic and verse we set the initial position accordint to the selected index tt using InitialPosition array
+			trans = InitialPositions [randomLevel].transform.GetChild (point); // for classic and verse we set the initial position accordint to the selected index randomLevel using InitialPosition array
 		} else if (_GameMode == "Pursuit") {
 
-			trans = PursuitInitialPoints [tt].transform.GetChild (point);     // for Pursuit game mode we use the PursuitInitialPoints object to retrieve the initial position of the car
+			trans = PursuitInitialPoints [randomLevel].transform.GetChild (point); // for Pursuit game mode we use the PursuitInitialPoints object to retrieve the initial position of the car
 		} else if (_GameMode == "Elemination") {
 			trans = ElemInitialPositions.transform.GetChild (point);          // for Elimination mode we select the initial position from from the ElimitationInitiaLPositions object
 		} else {
 
-			trans = CircuitInitialPositions [tt].transform.GetChild (point);  // for drifting we select the initial position from from the CircuitInitialPositions object
+			trans = CircuitInitialPositions [randomLevel].transform.GetChild (point); // for drifting we select the initial position from from the CircuitInitialPositions object
 
 		}
 
-		ControlPlayer = Instantiate (carsPrefabs [selectedCar], trans.position, trans.rotation) as GameObject;    // instantiating the car gameObject by selecting the selected car from the carPrefabs array
+		ControlPlayer = Instantiate (carsPrefabs [selectedCar], trans.position, trans.rotation);    // instantiating the car gameObject by selecting the selected car from the carPrefabs array
 		_UIButtons.CarController = ControlPlayer.GetComponent<RCC_CarControllerV3> ();                            // setting the UIButton CarController as the control player rcc carcontroller
-		_CUD = ControlPlayer.GetComponent<CarUpgradeData> ();                                                      // initialising the _CUD class which contains all the upgrade data 
+		_carUpgradeData = ControlPlayer.GetComponent<CarUpgradeData> ();                                // initialising the _carUpgradeData class which contains all the upgrade data 
 
 		if (_GameMode == "Pursuit") {
 			// The chassis of the pursuing player car is darkened and its police lights are turned
@@ -599,13 +597,13 @@ public class GamePlayManager : MonoBehaviour
 
 		// The upgrade levels read from PlayerPrefs index directly into the car's upgrade arrays.
 		// Each level must therefore stay below the length of its array.
-		ControlPlayer.GetComponent<RCC_CarControllerV3> ().engineTorque = _CUD.AcclerationUpgrades [playerCarUpgrades [0]];       // using the car upgrade to set the maximum Torque for the player
-		ControlPlayer.GetComponent<RCC_CarControllerV3> ().maxspeed = _CUD.TopSpeedUpgrades [playerCarUpgrades [1]];              // using the car upgrade to set the maximum speed for the player
+		ControlPlayer.GetComponent<RCC_CarControllerV3> ().engineTorque = _carUpgradeData.AcclerationUpgrades [playerCarUpgrades [0]]; // using the car upgrade to set the maximum Torque for the player
+		ControlPlayer.GetComponent<RCC_CarControllerV3> ().maxspeed = _carUpgradeData.TopSpeedUpgrades [playerCarUpgrades [1]];   // using the car upgrade to set the maximum speed for the player
 		// Brake torque is tied to the acceleration upgrade at three times the engine torque. For
 		// example, an engine torque of 1000 gives a brake torque of 3000.
-		ControlPlayer.GetComponent<RCC_CarControllerV3> ().brakeTorque = _CUD.AcclerationUpgrades [playerCarUpgrades [0]] * 3;    // using the car upgrade to set the maximum Torque brake for the player
+		ControlPlayer.GetComponent<RCC_CarControllerV3> ().brakeTorque = _carUpgradeData.AcclerationUpgrades [playerCarUpgrades [0]] * 3; // using the car upgrade to set the maximum Torque brake for the player
 
-		ControlPlayer.GetComponent<playerSetupControlls> ().nitroUpgrade = _CUD.NitroUpgrades [playerCarUpgrades [3]];      // using the car upgrade to set the maximum nitro for the player
+		ControlPlayer.GetComponent<playerSetupControlls> ().nitroUpgrade = _carUpgradeData.NitroUpgrades [playerCarUpgrades [3]]; // using the car upgrade to set the maximum nitro for the player
 
 		ControlPlayer.GetComponent<RCC_CarControllerV3> ().canControl = true;                      // allow player to control the player
 		ControlPlayer.GetComponent<RCC_CarControllerV3> ().KillOrStartEngine ();                   // call the function to start the engine of the player
@@ -622,13 +620,13 @@ public class GamePlayManager : MonoBehaviour
 			// AI torque is a random 30% to 50% of the player's upgraded engine torque, rolled
 			// separately for each car. For example, a player torque of 1000 gives each AI car
 			// between 300 and 500.
-			AIPlayers [i].GetComponent<CarAI> ().maxTorque = _CUD.AcclerationUpgrades [playerCarUpgrades [0]] * UnityEngine.Random.Range (0.3f, 0.5f);  // acclereation of AI player is selected according to the player upgrade specific range
+			AIPlayers [i].GetComponent<CarAI> ().maxTorque = _carUpgradeData.AcclerationUpgrades [playerCarUpgrades [0]] * UnityEngine.Random.Range (0.3f, 0.5f); // acclereation of AI player is selected according to the player upgrade specific range
 
 			// The AI top speed falls between 10 and 20 below the player's upgraded top speed. For
 			// example, a player top speed of 200 gives an AI value between 180 and 190.
-			AIPlayers [i].GetComponent<CarAI> ().topSpeed = UnityEngine.Random.Range (_CUD.TopSpeedUpgrades [playerCarUpgrades [1]] - 10, _CUD.TopSpeedUpgrades [playerCarUpgrades [1]] - 20); // Top speed of AI is also selected accordint to the player upgrade in the specified range
+			AIPlayers [i].GetComponent<CarAI> ().topSpeed = UnityEngine.Random.Range (_carUpgradeData.TopSpeedUpgrades [playerCarUpgrades [1]] - 10, _carUpgradeData.TopSpeedUpgrades [playerCarUpgrades [1]] - 20); // Top speed of AI is also selected accordint to the player upgrade in the specified range
 
-			AIPlayers [i].GetComponent<AIControll> ().nitroUpgrade = _CUD.NitroUpgrades [playerCarUpgrades [3]];  // for nitro we do not need ay decrese in the amount which wiill be provided to AI since it does not matter as such due to the fact that it is provided by the track itself
+			AIPlayers [i].GetComponent<AIControll> ().nitroUpgrade = _carUpgradeData.NitroUpgrades [playerCarUpgrades [3]]; // for nitro we do not need ay decrese in the amount which wiill be provided to AI since it does not matter as such due to the fact that it is provided by the track itself
 		}	
 	}
 
@@ -705,8 +703,8 @@ public class GamePlayManager : MonoBehaviour
 					CashAward.text = (500 + _gameScoring.StuntsCash).ToString ();   // setting the UI text accordingly
 					_gameScoring.CashReward.text = (500 + _gameScoring.StuntsCash).ToString ();  // setting the UI text for the in game scroring cash reward text
 					PlayerPrefs.SetInt ("totalCashEarned", totalCash + 500 + _gameScoring.StuntsCash); // setting the total cash earned
-					int WIN = PlayerPrefs.GetInt ("racesWon", 0);  // increasing the races won count by 1
-					PlayerPrefs.SetInt ("racesWon", WIN + 1);
+					int racesWon = PlayerPrefs.GetInt ("racesWon", 0);  // increasing the races won count by 1
+					PlayerPrefs.SetInt ("racesWon", racesWon + 1);
 					break;
 				case 1:
 					// The stored star count for a track is only ever raised here. A worse finish
@@ -764,8 +762,8 @@ public class GamePlayManager : MonoBehaviour
 					CashAward.text = (500 + _gameScoring.StuntsCash).ToString ();
 					_gameScoring.CashReward.text = (500 + _gameScoring.StuntsCash).ToString ();
 					PlayerPrefs.SetInt ("totalCashEarned", totalCash + 500 + _gameScoring.StuntsCash);
-					int WIN = PlayerPrefs.GetInt ("racesWon", 0);
-					PlayerPrefs.SetInt ("racesWon", WIN + 1);
+					int racesWon = PlayerPrefs.GetInt ("racesWon", 0);
+					PlayerPrefs.SetInt ("racesWon", racesWon + 1);
 					break;
 				case 1:
 					otherPlayerStatus.SetActive (false);
