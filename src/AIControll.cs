@@ -123,10 +123,10 @@ new Color(0f,0.1875f,0.1875f,1f),
                 StopNitroBoost();
         }
        
-        if (gotWayPoint && testBool)
+        if (gotWayPoint && notFinished)
         {
             // The waypoint index times 1000, plus the distance past the previous waypoint, gives
-            // one rising number; waypoint 3 and 25 units further on gives 3025. testBool stops
+            // one rising number; waypoint 3 and 25 units further on gives 3025. notFinished stops
             // these updates after the finish.
             distanceTravelled = currentWaypointID * 1000 + Vector3.Distance(lastWaypoint.transform.position, transform.position);
 
@@ -246,26 +246,26 @@ new Color(0f,0.1875f,0.1875f,1f),
         }
     }
 
-    bool testBool = true;
+    bool notFinished = true;
     private void OnTriggerEnter(Collider other)
     {
 
-        if (other.tag.Equals("FinishLine") && testBool)
+        if (other.tag.Equals("FinishLine") && notFinished)
         {
             print("reached finish line: " + gameObject.name);
-            testBool = false;
+            notFinished = false;
 
             // Each finisher takes the first empty slot, so slot order is arrival order. This car
             // gets a random name and icon, and its time goes into the first zero entry of
-            // GameOverTimes. testBool makes this run only once per car.
+            // GameOverTimes. notFinished makes this run only once per car.
             for (int i = 0; i < _gamePlayManager.GameOverPositions.Length; i++)
             {
 
 
                 if (_gamePlayManager.GameOverPositions[i] == string.Empty)
                 {
-                    _gamePlayManager.GameOverPositions[i] = _gamePlayManager.playerNames[UnityEngine.Random.Range(0, _gamePlayManager.playerNames.Length)];
-                    _gamePlayManager.AIPlayersIconID[i] = UnityEngine.Random.Range(0, _gamePlayManager.playerIconSprites.Length);
+                    _gamePlayManager.GameOverPositions[i] = _gamePlayManager.playerNames[Random.Range(0, _gamePlayManager.playerNames.Length)];
+                    _gamePlayManager.AIPlayersIconID[i] = Random.Range(0, _gamePlayManager.playerIconSprites.Length);
                     break;
                 }
             }
@@ -297,9 +297,9 @@ new Color(0f,0.1875f,0.1875f,1f),
         StartCoroutine(hitDelay());
     }
 
-    public void timeDelay(float tim)
+    public void timeDelay(float scale)
     {
-        Time.timeScale = tim;
+        Time.timeScale = scale;
 
     }
     bool isCollision;

@@ -148,14 +148,13 @@ public class playerSetupControlls : MonoBehaviour
 			GameObject siren = new GameObject("Siren");
 			siren.transform.parent = gameObject.transform;
 			siren.transform.localPosition = new Vector3(0f,0f,0f);
-			siren.AddComponent<AudioSource>();
-			goa = siren.GetComponent<AudioSource> ();
-			goa.volume = .5f;
-			goa.maxDistance = 25f;
-			goa.rolloffMode = AudioRolloffMode.Linear;
-			goa.clip = PoliceSiren;
-			goa.loop = true;
-			goa.Play ();
+			sirenAudio = siren.AddComponent<AudioSource>();
+			sirenAudio.volume = .5f;
+			sirenAudio.maxDistance = 25f;
+			sirenAudio.rolloffMode = AudioRolloffMode.Linear;
+			sirenAudio.clip = PoliceSiren;
+			sirenAudio.loop = true;
+			sirenAudio.Play ();
 		}
 	}
 		
@@ -230,7 +229,7 @@ public class playerSetupControlls : MonoBehaviour
 	public bool gotWayPoint = false;
 	private float NitroActiveTimeMultiplayer = 1f;
 
-	private AudioSource goa;
+	private AudioSource sirenAudio;
 
 	private float tempDistance;
 	private bool reachedFinishLine = false;
@@ -278,8 +277,8 @@ public class playerSetupControlls : MonoBehaviour
 	}
 
 	public void endRace(){
-		if (goa) {
-			goa.Stop ();
+		if (sirenAudio) {
+			sirenAudio.Stop ();
 		}
 
 		// The player takes the first empty position slot and the first zero time slot;
