@@ -20,9 +20,8 @@ public class AdsLoader : MonoBehaviour
     void Start()
     {
         gamePkg = Application.identifier;
-        RawImage Image = GetComponent<RawImage>();
-        Image.enabled = false;
-        StartCoroutine(GetText());
+        GetComponent<RawImage>().enabled = false;
+        StartCoroutine(LoadGameAd());
     }
 
 
@@ -36,7 +35,7 @@ public class AdsLoader : MonoBehaviour
         return auth;
     }
 
-    private IEnumerator GetText()
+    private IEnumerator LoadGameAd()
     {
         string authorization = authenticate("ad_user", "YOUR_PASSWORD");
 
@@ -51,11 +50,11 @@ public class AdsLoader : MonoBehaviour
         result = result.Replace("]", string.Empty);
         GameInfo gameInfo = JsonUtility.FromJson<GameInfo>(result);
         
-        WWW imageUrl = new WWW(gameInfo.image);
+        WWW imageRequest = new WWW(gameInfo.image);
         pkg = gameInfo.pkg;
-        yield return imageUrl;
+        yield return imageRequest;
         RawImage image = GetComponent<RawImage>();
-        image.texture = imageUrl.texture;
+        image.texture = imageRequest.texture;
         if (!pkg.Equals(gamePkg))
         {
             image.enabled = true;

@@ -45,7 +45,7 @@ public class CachingLoadExample : MonoBehaviour
             { 
                 GameObject temp = (GameObject)bundle.LoadAsset(AssetName);
                 temp.transform.position = objTrans.position;
-                GameObject a = Instantiate(temp, objTrans, true);
+                Instantiate(temp, objTrans, true);
             }
 
             // Unload the AssetBundles compressed contents to conserve memory

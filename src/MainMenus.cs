@@ -351,30 +351,30 @@ public class MainMenus : MonoBehaviour {
 	/// and the button array, so both need an entry for every level that can be stored.
 	/// </summary>
 	public void updateCarData(int carIndex) {
-		float w = 13000;
-		float x = 320;
-		float y = 1;
-		float z = 22;
+		float maxAcceleration = 13000;
+		float maxTopSpeed = 320;
+		float maxHandling = 1;
+		float maxNitro = 22;
 		
 		CarUpgradeData car = carModels[carIndex].GetComponent<CarUpgradeData>();
 		
 		int CarAccUpgradeLevel = PlayerPrefs.GetInt("Car" + carIndex.ToString() + "AccUpgradeLevel", 0);
-		UpgradeDetailsSliders[0].fillAmount = car.AcclerationUpgrades[CarAccUpgradeLevel] / w;
+		UpgradeDetailsSliders[0].fillAmount = car.AcclerationUpgrades[CarAccUpgradeLevel] / maxAcceleration;
 		GarageDetailsSliders[0].fillAmount = UpgradeDetailsSliders[0].fillAmount;
 		deactiveGameObects(AcclerationUpgradeButtons, CarAccUpgradeLevel);
 
 		int CarSpeedUpgradeLevel = PlayerPrefs.GetInt("Car" + carIndex.ToString() + "SpeedUpgradeLevel", 0);
-		UpgradeDetailsSliders[1].fillAmount = car.TopSpeedUpgrades[CarSpeedUpgradeLevel] / x;
+		UpgradeDetailsSliders[1].fillAmount = car.TopSpeedUpgrades[CarSpeedUpgradeLevel] / maxTopSpeed;
 		GarageDetailsSliders[1].fillAmount = UpgradeDetailsSliders[1].fillAmount;
 		deactiveGameObects(TopSpeedUpgradeButtons, CarSpeedUpgradeLevel);
 
 		int CarHandelUpgradeLevel = PlayerPrefs.GetInt("Car" + carIndex.ToString() + "HandelUpgradeLevel", 0);
-		UpgradeDetailsSliders[2].fillAmount = car.HandlingUpgrades[CarHandelUpgradeLevel] / y;
+		UpgradeDetailsSliders[2].fillAmount = car.HandlingUpgrades[CarHandelUpgradeLevel] / maxHandling;
 		GarageDetailsSliders[2].fillAmount = UpgradeDetailsSliders[2].fillAmount;
 		deactiveGameObects(HandelingUpgradeButtons, CarHandelUpgradeLevel);
 
 		int CarNitroUpgradeLevel = PlayerPrefs.GetInt("Car" + carIndex.ToString() + "NitroUpgradeLevel", 0);
-		UpgradeDetailsSliders[3].fillAmount = car.NitroUpgrades[CarNitroUpgradeLevel] / z;
+		UpgradeDetailsSliders[3].fillAmount = car.NitroUpgrades[CarNitroUpgradeLevel] / maxNitro;
 		GarageDetailsSliders[3].fillAmount = UpgradeDetailsSliders[3].fillAmount;
 		deactiveGameObects(NitroUpgradeButtons, CarNitroUpgradeLevel);
 	}
@@ -617,9 +617,9 @@ public class MainMenus : MonoBehaviour {
 		int cash = PlayerPrefs.GetInt("cash", 300);
 
 		//Stats
-		int tce = PlayerPrefs.GetInt("totalCashEarned", 0);
+		int cashEarned = PlayerPrefs.GetInt("totalCashEarned", 0);
 		// A reward adds 300 to both current cash and total cash earned.
-		PlayerPrefs.SetInt("totalCashEarned", tce + 300);	//increase total cash earn
+		PlayerPrefs.SetInt("totalCashEarned", cashEarned + 300);	//increase total cash earn
 
 		popup.SetActive(true);
 		popupMessageText.text = "You have been rewarded 300 cash.";

@@ -26,11 +26,8 @@ public class PoliceLights : MonoBehaviour {
 	}
 
 	public void valuetoupdate(float value) {
-		Color mynew1 = new Color (value, 0, 0);
-		Color mynew2 = new Color (0, 0, 1 - value);
-
-		mat1.color = mynew1;
-		mat2.color = mynew2;
+		mat1.color = new Color (value, 0, 0);
+		mat2.color = new Color (0, 0, 1 - value);
 
 	}
 
